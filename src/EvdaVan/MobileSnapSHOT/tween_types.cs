@@ -1,0 +1,10 @@
+namespace EvdaVan.MobileSnapSHOT
+{
+    /// <summary>
+    /// The tweens that ExtensionMethods.ResetAndPlayOnceTweenForward plays.
+    /// </summary>
+    public enum tween_types
+    {
+        POSITION
+    }
+}

@@ -1,0 +1,24 @@
+// Stand-in for UnityEngine.Debug: writes to the console.
+namespace UnityEngine
+{
+    /// <summary>
+    /// Log messages, written to the console.
+    /// </summary>
+    public static class Debug
+    {
+        public static void Log(object message)
+        {
+            System.Console.WriteLine(message);
+        }
+
+        public static void LogWarning(object message)
+        {
+            System.Console.WriteLine("Warning: " + message);
+        }
+
+        public static void LogError(object message)
+        {
+            System.Console.WriteLine("Error: " + message);
+        }
+    }
+}

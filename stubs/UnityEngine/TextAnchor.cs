@@ -1,0 +1,19 @@
+// Stand-in for UnityEngine.TextAnchor.
+namespace UnityEngine
+{
+    /// <summary>
+    /// Which point of a text sits at its position.
+    /// </summary>
+    public enum TextAnchor
+    {
+        UpperLeft,
+        UpperCenter,
+        UpperRight,
+        MiddleLeft,
+        MiddleCenter,
+        MiddleRight,
+        LowerLeft,
+        LowerCenter,
+        LowerRight
+    }
+}

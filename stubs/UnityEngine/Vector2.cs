@@ -1,0 +1,18 @@
+// Stand-in for UnityEngine.Vector2.
+namespace UnityEngine
+{
+    /// <summary>
+    /// A 2D vector.
+    /// </summary>
+    public struct Vector2
+    {
+        public float x;
+        public float y;
+
+        public Vector2(float x, float y)
+        {
+            this.x = x;
+            this.y = y;
+        }
+    }
+}
