@@ -178,16 +178,11 @@ namespace Stubs.Device
         }
 
         /// <summary>
-        /// Writes the file's bytes; a missing file or a name with a path in it sends nothing.
+        /// Writes the bytes of that file of the folder; a file it lacks sends nothing.
         /// </summary>
         private void SendFile(NetworkStream stream, string name)
         {
-            if (name.Length == 0 || name.Contains("..") || name.Contains('\\')
-                || name.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
-            {
-                return;
-            }
-            string path = Path.Combine(folder, name);
+            string path = Path.Combine(folder, Path.GetFileName(name));
             if (!File.Exists(path))
             {
                 return;

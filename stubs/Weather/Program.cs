@@ -1,5 +1,4 @@
-// Stand-in for the World Weather Online web service that src/EvdaVan/MobileSnapSHOT/Weather.cs
-// calls; run it and point the program at it with http_proxy=http://127.0.0.1:PORT.
+// Stand-in for the weather web service that src/EvdaVan/MobileSnapSHOT/Weather.cs calls; run it and point the program at it with http_proxy=http://127.0.0.1:PORT.
 using System;
 using System.IO;
 using System.Threading;

@@ -1,5 +1,5 @@
-// Stand-in for the World Weather Online web service that src/EvdaVan/MobileSnapSHOT/Weather.cs
-// calls; it answers from a local data file instead of the real service.
+// Stand-in for the weather web service that src/EvdaVan/MobileSnapSHOT/Weather.cs calls; it
+// answers from a local data file instead of the real service.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Web;
 using System.Xml.Linq;
 
 namespace Stubs.Weather
@@ -67,11 +68,7 @@ namespace Stubs.Weather
                 {
                     client = listener.AcceptTcpClient();
                 }
-                catch (SocketException)
-                {
-                    return;
-                }
-                catch (ObjectDisposedException)
+                catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
                 {
                     return;
                 }
@@ -104,7 +101,8 @@ namespace Stubs.Weather
 
                     string[] parts = requestLine.Split(' ');
                     string target = parts.Length > 1 ? parts[1] : "/";
-                    byte[] body = Encoding.UTF8.GetBytes(Answer(QueryValue(target, "q")));
+                    string location = HttpUtility.ParseQueryString(target.Substring(target.IndexOf('?') + 1))["q"];
+                    byte[] body = Encoding.UTF8.GetBytes(Answer(location ?? ""));
                     string head = "HTTP/1.1 200 OK\r\n"
                         + "Content-Type: text/xml; charset=utf-8\r\n"
                         + "Content-Length: " + body.Length + "\r\n"
@@ -117,29 +115,6 @@ namespace Stubs.Weather
                 {
                 }
             }
-        }
-
-        /// <summary>
-        /// Returns the URL-decoded value of a query parameter of an absolute or relative request
-        /// target, or "" when it is absent.
-        /// </summary>
-        private static string QueryValue(string target, string name)
-        {
-            int start = target.IndexOf('?');
-            if (start < 0)
-            {
-                return "";
-            }
-            foreach (string pair in target.Substring(start + 1).Split('&'))
-            {
-                int equals = pair.IndexOf('=');
-                string key = equals < 0 ? pair : pair.Substring(0, equals);
-                if (WebUtility.UrlDecode(key) == name)
-                {
-                    return equals < 0 ? "" : WebUtility.UrlDecode(pair.Substring(equals + 1));
-                }
-            }
-            return "";
         }
 
         /// <summary>
