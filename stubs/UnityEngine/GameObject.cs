@@ -48,14 +48,12 @@ namespace UnityEngine
             return component;
         }
 
+        /// <summary>
+        /// The first component that is a T, or null.
+        /// </summary>
         public T GetComponent<T>()
         {
-            return (T)(object)GetComponent(typeof(T));
-        }
-
-        internal Component GetComponent(System.Type type)
-        {
-            return components.Find(c => type.IsInstanceOfType(c));
+            return (T)(object)components.Find(c => c is T);
         }
 
         /// <summary>

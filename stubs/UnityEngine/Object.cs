@@ -14,11 +14,11 @@ namespace UnityEngine
         /// </summary>
         public static Object Instantiate(Object original)
         {
-            GameObject source = original as GameObject ?? ((Component)original).gameObject;
+            GameObject source = (GameObject)original;
             GameObject copy = Copy(source, null);
             copy.name = source.name + "(Clone)";
             copy.transform.localPosition = source.transform.position;
-            return original is GameObject ? copy : copy.GetComponent(original.GetType());
+            return copy;
         }
 
         private static GameObject Copy(GameObject source, Transform parent)
