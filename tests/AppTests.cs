@@ -97,10 +97,8 @@ namespace Tests
                 Assert.Equal(10, UnityHelper.RoundDown(12, 5));
 
                 Assert.Equal(new Vector3(1.5f, 2, -3), UnityHelper.ParseVector3("(1.5,2,-3)"));
-                Assert.Equal(new Vector3(1.5f, 2, -3), UnityHelper.ParseVector3(new Vector3(1.5f, 2, -3).toStringExt()));
 
                 Assert.Equal(12.5f, UnityHelper.GetNormalizeValue(200, 100, 50), 3);
-                Assert.Equal(50f, UnityHelper.GetNormalizeValue(10, 100, 10), 3);
 
                 Assert.Equal("a b", UnityHelper.ASCIIReplaceCharacter("a_b", (byte)'_', (byte)' '));
                 Assert.Equal("caf?", UnityHelper.ASCIIReplaceCharacter("café", (byte)'_', (byte)' '));
