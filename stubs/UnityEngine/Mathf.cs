@@ -15,10 +15,5 @@ namespace UnityEngine
         {
             return (float)System.Math.Sqrt(f);
         }
-
-        public static float Max(float a, float b)
-        {
-            return a > b ? a : b;
-        }
     }
 }

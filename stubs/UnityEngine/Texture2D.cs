@@ -6,14 +6,12 @@ namespace UnityEngine
     /// </summary>
     public class Texture2D : Object
     {
-        public readonly int width;
-        public readonly int height;
+        private int width;
         private Color[] pixels;
 
         public Texture2D(int width, int height)
         {
             this.width = width;
-            this.height = height;
             pixels = new Color[width * height];
         }
 

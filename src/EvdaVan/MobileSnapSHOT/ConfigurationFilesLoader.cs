@@ -26,14 +26,11 @@ namespace EvdaVan.MobileSnapSHOT
         /// </summary>
         public static bool HasConnected;
 
-        public string DeviceAddress;
-        public int DevicePort;
-
         void Awake()
         {
             XElement configuration = XElement.Load(Path.Combine(AppContext.BaseDirectory, "Configuration.xml"));
-            DeviceAddress = xmlHelper.getElementValue(configuration, "DeviceAddress", "127.0.0.1");
-            DevicePort = int.Parse(xmlHelper.getElementValue(configuration, "DevicePort", "5120"));
+            string deviceAddress = xmlHelper.getElementValue(configuration, "DeviceAddress", "127.0.0.1");
+            int devicePort = int.Parse(xmlHelper.getElementValue(configuration, "DevicePort", "5120"));
 
             gameObject.AddComponent<GroupManager>();
             TrackupView_Instance = gameObject.AddComponent<TrackupView>();
@@ -81,10 +78,10 @@ namespace EvdaVan.MobileSnapSHOT
 
             CreateUserInterface(stripLabelPrefab);
 
-            TcpInteraction_Instance.Connect(DeviceAddress, DevicePort);
+            TcpInteraction_Instance.Connect(deviceAddress, devicePort);
             if (HasConnected)
             {
-                TcpFileRequester_Instance.RequestFiles(DeviceAddress, DevicePort);
+                TcpFileRequester_Instance.RequestFiles(deviceAddress, devicePort);
             }
             vorManager.LoadVorPositions();
             FlyPlanLoader_Instance.BoolRecord.loadFromFile();
@@ -148,13 +145,14 @@ namespace EvdaVan.MobileSnapSHOT
         }
 
         /// <summary>
-        /// A blank marker on the flight-plan plane.
+        /// A blank marker on the flight-plan plane, hidden until a flight plan is loaded.
         /// </summary>
         private static GameObject CreateMarker(string name, Transform parent)
         {
             GameObject marker = Create(name, parent);
             marker.AddComponent<MeshFilter>();
             marker.AddComponent<MeshRenderer>();
+            marker.SetActive(false);
             return marker;
         }
 

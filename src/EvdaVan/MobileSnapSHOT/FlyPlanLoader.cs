@@ -39,8 +39,7 @@ namespace EvdaVan.MobileSnapSHOT
         /// </summary>
         public FlyPlanStrip SelectedStrip;
 
-        private bool isStartEndEnabled;
-        public bool IsStartEndEnabled { get { return isStartEndEnabled; } }
+        public bool IsStartEndEnabled { get { return StartPoint.activeSelf; } }
 
         /// <summary>
         /// Reads lines "displayString,startX,startZ,endX,endZ,originalPhotoCount,currentPhotoCount,single";
@@ -83,7 +82,7 @@ namespace EvdaVan.MobileSnapSHOT
             FlightPlanCenterObject.transform.position = (min + max) * 0.5f;
             // Half the plan's depth, or half its width over the camera's aspect, whichever is more.
             Camera overview = ConfigurationFilesLoader.CameraController_Instance.OverviewCamera.GetComponent<Camera>();
-            DefaultCameraHeight = Mathf.Max((max.z - min.z) * 0.5f, (max.x - min.x) * 0.5f / overview.aspect);
+            DefaultCameraHeight = Math.Max((max.z - min.z) * 0.5f, (max.x - min.x) * 0.5f / overview.aspect);
             StartPoint.transform.position = strips[0].StartPoint;
             EndPoint.transform.position = strips[strips.Count - 1].EndPoint;
             EnableStarEndPoints(true);
@@ -137,7 +136,6 @@ namespace EvdaVan.MobileSnapSHOT
         {
             StartPoint.SetActive(enable);
             EndPoint.SetActive(enable);
-            isStartEndEnabled = enable;
         }
 
         /// <summary>
