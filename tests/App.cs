@@ -1,5 +1,7 @@
 using System;
 using System.Diagnostics;
+using System.IO;
+using System.Xml.Linq;
 using UnityEngine;
 using EvdaVan.MobileSnapSHOT;
 using Xunit;
@@ -17,7 +19,7 @@ namespace Tests
         /// <summary>
         /// The port of the configuration file, where the device stand-in listens.
         /// </summary>
-        public const int DevicePort = 5120;
+        public static readonly int DevicePort = int.Parse(XElement.Load(Path.Combine(AppContext.BaseDirectory, "Configuration.xml")).Element("DevicePort").Value);
 
         public static void Start()
         {
