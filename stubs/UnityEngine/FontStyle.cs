@@ -7,8 +7,6 @@ namespace UnityEngine
     public enum FontStyle
     {
         Normal,
-        Bold,
-        Italic,
-        BoldAndItalic
+        Bold
     }
 }

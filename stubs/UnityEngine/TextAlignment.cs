@@ -7,7 +7,6 @@ namespace UnityEngine
     public enum TextAlignment
     {
         Left,
-        Center,
-        Right
+        Center
     }
 }

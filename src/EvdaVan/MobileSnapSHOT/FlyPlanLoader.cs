@@ -18,6 +18,11 @@ namespace EvdaVan.MobileSnapSHOT
         public SubFlightPlan SubFlightPlan3 = new SubFlightPlan();
 
         /// <summary>
+        /// The three legs, blue, red and black.
+        /// </summary>
+        public SubFlightPlan[] Legs { get { return new SubFlightPlan[] { SubFlightPlan1, SubFlightPlan2, SubFlightPlan3 }; } }
+
+        /// <summary>
         /// Centre of the plan, which the overview camera hangs from.
         /// </summary>
         public GameObject FlightPlanCenterObject;
@@ -52,7 +57,6 @@ namespace EvdaVan.MobileSnapSHOT
                 return;
             }
             string data = new StreamReader(ConfigurationFilesLoader.TcpFileRequester_Instance.FlyPlanMemoryStream).ReadToEnd();
-            SubFlightPlan[] legs = { SubFlightPlan1, SubFlightPlan2, SubFlightPlan3 };
             Color[] colors = { Color.blue, Color.red, Color.black };
             foreach (string line in data.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
             {
@@ -60,7 +64,7 @@ namespace EvdaVan.MobileSnapSHOT
                 FlyPlanStrip strip = new FlyPlanStrip(fields[0], ToPlanePoint(fields[1], fields[2]), ToPlanePoint(fields[3], fields[4]), int.Parse(fields[5]), int.Parse(fields[6]), fields[7] == "1");
                 int leg = strips.Count % 3;
                 CreateStripObjects(strip, colors[leg]);
-                legs[leg].strips.Add(strip);
+                Legs[leg].strips.Add(strip);
                 strips.Add(strip);
             }
             if (strips.Count == 0)

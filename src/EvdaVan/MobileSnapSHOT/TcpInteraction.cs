@@ -57,8 +57,7 @@ namespace EvdaVan.MobileSnapSHOT
             ErrorCode result = Send("showLegs " + leg + " " + show);
             if (result == ErrorCode.Sent)
             {
-                SubFlightPlan[] legs = { ConfigurationFilesLoader.FlyPlanLoader_Instance.SubFlightPlan1, ConfigurationFilesLoader.FlyPlanLoader_Instance.SubFlightPlan2, ConfigurationFilesLoader.FlyPlanLoader_Instance.SubFlightPlan3 };
-                legs[leg - 1].LegShown = show;
+                ConfigurationFilesLoader.FlyPlanLoader_Instance.Legs[leg - 1].LegShown = show;
                 ToolPanelScript.Instance.UpdateSelectStripList();
             }
             return result;
@@ -69,9 +68,10 @@ namespace EvdaVan.MobileSnapSHOT
             ErrorCode result = Send("showAllLegs");
             if (result == ErrorCode.Sent)
             {
-                ConfigurationFilesLoader.FlyPlanLoader_Instance.SubFlightPlan1.LegShown = true;
-                ConfigurationFilesLoader.FlyPlanLoader_Instance.SubFlightPlan2.LegShown = true;
-                ConfigurationFilesLoader.FlyPlanLoader_Instance.SubFlightPlan3.LegShown = true;
+                foreach (SubFlightPlan subFlightPlan in ConfigurationFilesLoader.FlyPlanLoader_Instance.Legs)
+                {
+                    subFlightPlan.LegShown = true;
+                }
                 ToolPanelScript.Instance.UpdateSelectStripList();
             }
             return result;

@@ -6,7 +6,6 @@ namespace Vectrosity
     /// </summary>
     public enum LineType
     {
-        Continuous,
-        Discrete
+        Continuous
     }
 }
