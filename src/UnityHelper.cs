@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 
 /// <summary>
@@ -56,12 +57,11 @@ public static class UnityHelper
     public static Vector3 ParseVector3(string rString)
     {
         // Expects a string like "(x,y,z)": the first and last characters are removed without
-        // checking. Values are parsed using the current culture, so a comma decimal separator
-        // would split the parts wrongly.
+        // checking. Values are parsed with the invariant culture, whose decimal separator is '.'.
         string[] temp = rString.Substring(1, rString.Length - 2).Split(',');
-        float x = float.Parse(temp[0]);
-        float y = float.Parse(temp[1]);
-        float z = float.Parse(temp[2]);
+        float x = float.Parse(temp[0], CultureInfo.InvariantCulture);
+        float y = float.Parse(temp[1], CultureInfo.InvariantCulture);
+        float z = float.Parse(temp[2], CultureInfo.InvariantCulture);
         Vector3 rValue = new Vector3(x, y, z);
         return rValue;
     }
@@ -90,8 +90,8 @@ public static class UnityHelper
     }
 
     /// <summary>
-    /// Always moves up to the next multiple, even from a number that is already one: 10 with
-    /// multiple 5 gives 15. Inputs below 1 are treated as 1, so they give multiple.
+    /// Moves up to the next multiple; a number that is already one stays: 10 with multiple 5
+    /// gives 10. Inputs below 1 are treated as 1, so they give multiple.
     /// </summary>
     public static int RoundUp(int toRound, int multiple)
     {
@@ -99,7 +99,7 @@ public static class UnityHelper
         if (toRound < 1) { toRound = 1; } //Takes care of the default of -1 that returns an error on the
         //build platform.
 
-        return multiple - toRound % multiple + toRound;
+        return toRound % multiple == 0 ? toRound : multiple - toRound % multiple + toRound;
     }
 
     /// <summary>

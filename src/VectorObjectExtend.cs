@@ -20,9 +20,7 @@ public class VectorObjectExtend : MonoBehaviour
     {
         Line = new VectorLine(name, new Vector3[pointcount], linematerial, linewidth, LineType.Continuous);
         Line.vectorObject.transform.parent = transform;
-        // VectorColor is used here before it is assigned the new colour below, so the material
-        // gets the earlier value and the passed colour only applies after ResetLineColor.
-        Line.vectorObject.GetComponent<Renderer>().material.color = VectorColor;
+        Line.vectorObject.GetComponent<Renderer>().material.color = color;
 
         // The line is redrawn by Vectrosity from now on; InitLine draws it only once.
         Line.Draw3DAuto();
@@ -34,7 +32,7 @@ public class VectorObjectExtend : MonoBehaviour
     {
         Line = new VectorLine(name, new Vector3[pointcount], linematerial, linewidth, LineType.Continuous);
         Line.vectorObject.transform.parent = transform;
-        Line.vectorObject.GetComponent<Renderer>().material.color = VectorColor;
+        Line.vectorObject.GetComponent<Renderer>().material.color = color;
 
         Line.Draw3D();
 

@@ -88,10 +88,10 @@ namespace Tests
         public void UnityHelperRules()
         {
             CultureInfo culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             try
             {
-                Assert.Equal(15, UnityHelper.RoundUp(10, 5));
+                Assert.Equal(10, UnityHelper.RoundUp(10, 5));
                 Assert.Equal(5, UnityHelper.RoundUp(-1, 5));
                 Assert.Equal(5, UnityHelper.RoundDown(3, 5));
                 Assert.Equal(10, UnityHelper.RoundDown(12, 5));

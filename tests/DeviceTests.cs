@@ -55,8 +55,7 @@ namespace Tests
             {
                 Assert.True(ConfigurationFilesLoader.HasConnected);
                 Transform vors = GameObject.Find("VOR Manager").transform;
-                string[] names = Enumerable.Range(0, vors.childCount).Select(i => vors.GetChild(i).FindChild("VOR Label").GetComponent<UILabel>().text).ToArray();
-                Assert.Equal(new[] { "ALPHA", "BRAVO", "CHARLIE", "DELTA" }, names);
+                Assert.Equal(new[] { "ALPHA", "BRAVO", "CHARLIE", "DELTA" }, VorNames());
                 ConfigurationFilesLoader.CameraController_Instance.SetCameraDistance(50);
                 App.Frames(1);
                 Assert.Equal(0.5f, vors.GetChild(0).localScale.x, 3);
@@ -72,6 +71,18 @@ namespace Tests
                 Assert.Equal(0, GameObject.Find("VOR Manager").transform.childCount);
                 Assert.Equal(6, Plan.strips.Count);
             }
+            string crlf = DeviceFolder("false");
+            File.WriteAllText(Path.Combine(crlf, "vor.txt"), File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "vor.txt")).Replace("\n", "\r\n"));
+            using (StartWithDevice(crlf))
+            {
+                Assert.Equal(new[] { "ALPHA", "BRAVO", "CHARLIE", "DELTA" }, VorNames());
+            }
+        }
+
+        private static string[] VorNames()
+        {
+            Transform vors = GameObject.Find("VOR Manager").transform;
+            return Enumerable.Range(0, vors.childCount).Select(i => vors.GetChild(i).FindChild("VOR Label").GetComponent<UILabel>().text).ToArray();
         }
 
         [Fact]
@@ -105,7 +116,7 @@ namespace Tests
                 Assert.True(StripList.GetChild(0).gameObject.activeSelf);
 
                 string[] methods = { "SendResetRedLegCommand", "SendResetDefaultLegsCommand", "SendBringToFrontBlackLegCommand", "SendBringToFrontAllLegsCommand", "SendSaveSuspendPhotographyCommand", "SendResetSuspendPhotographyCommand", "SendSaveSkipEverySecondPhoto", "SendResetSkipEverySecondPhoto", "SendShowAllLegsCommand" };
-                string[] lines = { "resetLegs 2", "resetDefaultBlueLegs", "bringLegsToFront 3", "resetDefaultBlueLegs", "saveSuspendedPhotography", "resetSuspendedPhotography", "saveSkipPhoto", "resetSkipPhoto", "showAllLegs" };
+                string[] lines = { "resetLegs 2", "resetDefaultBlueLegs", "bringLegsToFront 3", "bringLegsToFront 1", "bringLegsToFront 2", "bringLegsToFront 3", "saveSuspendedPhotography", "resetSuspendedPhotography", "saveSkipPhoto", "resetSkipPhoto", "showAllLegs" };
                 foreach (string method in methods)
                 {
                     App.Click("Sub Flight Plan Commands", method);
@@ -186,9 +197,14 @@ namespace Tests
                     Assert.Equal(300f, shown.transform.position.x);
                 }
 
+                App.Frames(5);
                 App.Click("Trackup Button", "OnClick");
                 Assert.False(triangle.activeSelf);
                 Assert.False(displayer.FindChild("Text to Nearest VOR").gameObject.activeSelf);
+
+                App.Click("Trackup Button", "OnClick");
+                Assert.True(triangle.activeSelf);
+                Assert.True(displayer.FindChild("Text to Nearest VOR").gameObject.activeSelf);
             }
         }
 

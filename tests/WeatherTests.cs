@@ -17,7 +17,7 @@ namespace Tests
     public class WeatherTests
     {
         /// <summary>
-        /// Known locations give their own values, the forecast one entry, an unknown location "No Data".
+        /// Known locations give their own values, the forecast one entry a day, an unknown location "No Data".
         /// </summary>
         [Fact]
         public void ReadsConditionsFromTheStandIn()
@@ -46,8 +46,10 @@ namespace Tests
                     Assert.Equal("Light rain", oslo.Description);
 
                     List<Conditions> forecast = Weather.Get7DayForecast("Paris");
-                    Assert.Single(forecast);
-                    Assert.Equal("17", forecast[0].TempC);
+                    Assert.Equal(7, forecast.Count);
+                    Assert.Equal("2026-12-15", forecast[0].Date);
+                    Assert.Equal("16", forecast[0].TempC);
+                    Assert.Equal("Light rain", forecast[3].Description);
 
                     Conditions unknown = Weather.GetCurrentConditions("Atlantis");
                     Assert.Equal("No Data", unknown.TempC);

@@ -2,7 +2,9 @@
 // answers from a local data file instead of the real service.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -14,7 +16,7 @@ namespace Stubs.Weather
 {
     /// <summary>
     /// A minimal HTTP server on 127.0.0.1 that answers weather.ashx requests with the XML the real
-    /// service sends, taking every value from a CSV file whose header names the XML elements.
+    /// service sends, taking every value from CSV files whose headers name the XML elements.
     /// </summary>
     public class WeatherServer : IDisposable
     {
@@ -22,30 +24,37 @@ namespace Stubs.Weather
         private readonly string[] columns;
         private readonly Dictionary<string, string[]> rows =
             new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
+        private readonly string[] forecastColumns;
+        private readonly List<string[]> forecastRows;
 
         /// <summary>
         /// Loads the data file (first column the location, the others current_condition elements)
-        /// and starts listening on 127.0.0.1:port at once.
+        /// and forecast.csv beside it (location, date, then the elements of the day's one hourly
+        /// entry), and starts listening on 127.0.0.1:port at once.
         /// </summary>
         public WeatherServer(int port, string dataFile)
         {
-            string[] lines = File.ReadAllLines(dataFile);
-            columns = lines[0].Split(',');
-            for (int i = 1; i < lines.Length; i++)
+            foreach (string[] row in ReadTable(dataFile, out columns))
             {
-                if (lines[i].Trim().Length == 0)
-                {
-                    continue;
-                }
-                string[] row = lines[i].Split(',');
                 rows[row[0]] = row;
             }
+            forecastRows = ReadTable(Path.Combine(Path.GetDirectoryName(dataFile), "forecast.csv"), out forecastColumns);
 
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Thread thread = new Thread(AcceptLoop);
             thread.IsBackground = true;
             thread.Start();
+        }
+
+        /// <summary>
+        /// The rows of a CSV file under its header, blank lines left out.
+        /// </summary>
+        private static List<string[]> ReadTable(string file, out string[] header)
+        {
+            string[] lines = File.ReadAllLines(file);
+            header = lines[0].Split(',');
+            return lines.Skip(1).Where(line => line.Trim().Length > 0).Select(line => line.Split(',')).ToList();
         }
 
         /// <summary>
@@ -101,8 +110,10 @@ namespace Stubs.Weather
 
                     string[] parts = requestLine.Split(' ');
                     string target = parts.Length > 1 ? parts[1] : "/";
-                    string location = HttpUtility.ParseQueryString(target.Substring(target.IndexOf('?') + 1))["q"];
-                    byte[] body = Encoding.UTF8.GetBytes(Answer(location ?? ""));
+                    NameValueCollection query = HttpUtility.ParseQueryString(target.Substring(target.IndexOf('?') + 1));
+                    int days;
+                    int.TryParse(query["num_of_days"], out days);
+                    byte[] body = Encoding.UTF8.GetBytes(Answer(query["q"] ?? "", days));
                     string head = "HTTP/1.1 200 OK\r\n"
                         + "Content-Type: text/xml; charset=utf-8\r\n"
                         + "Content-Length: " + body.Length + "\r\n"
@@ -118,10 +129,10 @@ namespace Stubs.Weather
         }
 
         /// <summary>
-        /// Builds the XML reply for a location: its current conditions, or the service's error
-        /// message when the data file does not hold it.
+        /// Builds the XML reply for a location: its current conditions and up to that many forecast
+        /// days, or the service's error message when the data file does not hold it.
         /// </summary>
-        private string Answer(string location)
+        private string Answer(string location, int days)
         {
             string[] row;
             if (!rows.TryGetValue(location, out row))
@@ -132,17 +143,29 @@ namespace Stubs.Weather
                     .ToString(SaveOptions.DisableFormatting);
             }
 
-            XElement condition = new XElement("current_condition");
-            for (int i = 1; i < columns.Length && i < row.Length; i++)
-            {
-                condition.Add(new XElement(columns[i], row[i]));
-            }
-            return new XElement("data",
+            XElement data = new XElement("data",
                 new XElement("request",
                     new XElement("type", "City"),
                     new XElement("query", row[0])),
-                condition)
-                .ToString(SaveOptions.DisableFormatting);
+                RowElement("current_condition", columns, row, 1));
+            foreach (string[] day in forecastRows.Where(day => string.Equals(day[0], row[0], StringComparison.OrdinalIgnoreCase)).Take(days))
+            {
+                data.Add(new XElement("weather", new XElement("date", day[1]), RowElement("hourly", forecastColumns, day, 2)));
+            }
+            return data.ToString(SaveOptions.DisableFormatting);
+        }
+
+        /// <summary>
+        /// An element holding one child a column, from the given column on, named by the header.
+        /// </summary>
+        private static XElement RowElement(string name, string[] header, string[] row, int first)
+        {
+            XElement element = new XElement(name);
+            for (int i = first; i < header.Length && i < row.Length; i++)
+            {
+                element.Add(new XElement(header[i], row[i]));
+            }
+            return element;
         }
     }
 }

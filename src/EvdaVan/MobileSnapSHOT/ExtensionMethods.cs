@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 namespace EvdaVan.MobileSnapSHOT
 {
@@ -61,7 +62,7 @@ namespace EvdaVan.MobileSnapSHOT
         /// </summary>
         public static string toStringExt(this Vector3 vector)
         {
-            return "(" + vector.x + "," + vector.y + "," + vector.z + ")";
+            return string.Format(CultureInfo.InvariantCulture, "({0},{1},{2})", vector.x, vector.y, vector.z);
         }
     }
 }

@@ -149,11 +149,14 @@ namespace EvdaVan.MobileSnapSHOT
         }
 
         /// <summary>
-        /// Sends the same command as SendResetDefaultLegsCommand, not a bring-to-front command.
+        /// Brings each of the three legs to front in turn.
         /// </summary>
         public void SendBringToFrontAllLegsCommand()
         {
-            ConfigurationFilesLoader.TcpInteraction_Instance.resetDefaultBlueLegsCommand();
+            for (int leg = 1; leg <= 3; leg++)
+            {
+                ConfigurationFilesLoader.TcpInteraction_Instance.bringLegsToFrontCommand(leg);
+            }
         }
 
         public void ShowSuspendPhotographyPanel()

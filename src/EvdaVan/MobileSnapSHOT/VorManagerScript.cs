@@ -87,7 +87,7 @@ namespace EvdaVan.MobileSnapSHOT
                 Debug.Log("VOR MemoryStream is Empty!"); return;
             }
             // split the data into lines
-            vorFileLines = data.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
+            vorFileLines = data.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
         }
         /// <summary>
         /// Expects "id,normalizedA,normalizedB,name"; fewer than four non-empty fields throws

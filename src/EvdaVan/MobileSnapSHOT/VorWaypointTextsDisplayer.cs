@@ -102,8 +102,8 @@ public class VorWaypointTextsDisplayer : MonoBehaviour
     }
 
     /// <summary>
-    /// The texts are built one physics step later, and showTexts and the data update test
-    /// isWaypointMarkerMade before touching them.
+    /// The texts are built one physics step later, and showTexts, the data update and the resize
+    /// test isWaypointMarkerMade before touching them.
     /// </summary>
     private IEnumerator delayWaypointMarker()
     {
@@ -291,13 +291,17 @@ public class VorWaypointTextsDisplayer : MonoBehaviour
     }
 
     /// <summary>
-    /// Hiding checks isWaypointMarkerMade because the text objects do not exist before the delayed
-    /// creation.
+    /// Does nothing before the delayed creation, as the text objects do not exist yet.
     /// </summary>
     private void showTexts(bool shown)
     {
+        if (!isWaypointMarkerMade)
+        {
+            return;
+        }
+
         // hide everything only once!
-        if (!shown && isWaypointMarkerMade)
+        if (!shown)
         {
             if (textToNearestVorGo.activeInHierarchy)
             {
@@ -389,8 +393,9 @@ public class VorWaypointTextsDisplayer : MonoBehaviour
 
         // if zoom distance is changed, resize appropriately
         {
-            // needToUpdate is set again so a zoom-only change also refreshes the display.
-            if (ZoomChanged(currentCamera) || needToUpdate)
+            // needToUpdate is set again so a zoom-only change also refreshes the display, and a
+            // marker hidden in an earlier frame is shown again.
+            if (isWaypointMarkerMade && (ZoomChanged(currentCamera) || needToUpdate || !triangle.shown))
             {
                 ResizeBasedOnZoom();
                 needToUpdate = true;

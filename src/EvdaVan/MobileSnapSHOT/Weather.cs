@@ -41,7 +41,6 @@ public class Conditions
 public static class Weather
 {
     /// <summary>
-    /// The location is inserted without URL encoding, so spaces or '&amp;' alter the query.
     /// OpenRead throws on network errors; only parsing errors are caught.
     /// </summary>
     public static Conditions GetCurrentConditions(string location)
@@ -50,17 +49,16 @@ public static class Weather
         string key = "YOUR_WEATHER_API_KEY";
         string url = "http://api.worldweatheronline.com/free/v2/weather.ashx?";
 
-        string urlString = string.Format(url + "q=" + location + "&num_of_days=" + numberOfDays + "&key=" + key);
+        string urlString = url + "q=" + Uri.EscapeDataString(location) + "&num_of_days=" + numberOfDays + "&key=" + key;
 
-        WebClient webClient = new WebClient();
-        Stream strm = webClient.OpenRead(urlString);
-        StreamReader sr = new StreamReader(strm);
+        using WebClient webClient = new WebClient();
+        using Stream strm = webClient.OpenRead(urlString);
+        using StreamReader sr = new StreamReader(strm);
 
         return processWorldOnlineWeatherCurrentConditonsXmlData(sr);
     }
     /// <summary>
-    /// Asks for 7 days, yet the parser reads only current_condition nodes, normally giving a single
-    /// entry.
+    /// Asks for 7 days, each as one 24-hour entry (tp=24), and gives one Conditions a day.
     /// </summary>
     public static List<Conditions> Get7DayForecast(string location)
     {
@@ -68,11 +66,11 @@ public static class Weather
         string key = "YOUR_WEATHER_API_KEY";
         string url = "http://api.worldweatheronline.com/free/v2/weather.ashx?";
 
-        string urlString = string.Format(url + "q=" + location + "&num_of_days=" + numberOfDays + "&key=" + key);
+        string urlString = url + "q=" + Uri.EscapeDataString(location) + "&num_of_days=" + numberOfDays + "&tp=24&key=" + key;
 
-        WebClient webClient = new WebClient();
-        Stream strm = webClient.OpenRead(urlString);
-        StreamReader sr = new StreamReader(strm);
+        using WebClient webClient = new WebClient();
+        using Stream strm = webClient.OpenRead(urlString);
+        using StreamReader sr = new StreamReader(strm);
 
         return processWorldOnlineWeather7DayForecastXmlData(sr);
     }
@@ -159,12 +157,14 @@ public static class Weather
                 string query = node["query"].InnerText;
             }
 
-            XmlNodeList nodes2 = xmlDocx.SelectNodes("data/current_condition");
+            // Each forecast day is a weather node with its date and one hourly entry for the day.
+            XmlNodeList nodes2 = xmlDocx.SelectNodes("data/weather/hourly");
             foreach (XmlNode node in nodes2)
             {
                 Conditions curCondition = new Conditions();
-                curCondition.TempC = node["temp_C"].InnerText;
-                curCondition.TempF = node["temp_F"].InnerText;
+                curCondition.Date = node.ParentNode["date"].InnerText;
+                curCondition.TempC = node["tempC"].InnerText;
+                curCondition.TempF = node["tempF"].InnerText;
                 curCondition.FeelsLikeC = node["FeelsLikeC"].InnerText;
                 curCondition.FeelsLikeF = node["FeelsLikeF"].InnerText;
                 curCondition.WeatherCode = node["weatherCode"].InnerText;
