@@ -197,6 +197,7 @@ namespace Tests
                     Assert.Equal(300f, shown.transform.position.x);
                 }
 
+                // Frames that take up the camera changes still pending, so only trackup changes below.
                 App.Frames(5);
                 App.Click("Trackup Button", "OnClick");
                 Assert.False(triangle.activeSelf);
