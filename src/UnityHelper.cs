@@ -41,7 +41,7 @@ public static class UnityHelper
     /// <param name="percentage">Percentage value.</param>
     public static int GetScreenWidthPercentage(float percentage)
     {
-        return (int)((int)Screen.width * percentage);
+        return (int)(Screen.width * percentage);
     }
 
     /// <summary>
@@ -51,7 +51,7 @@ public static class UnityHelper
     /// <param name="percentage">Percentage value.</param>
     public static int GetScreenHeightPercentage(float percentage)
     {
-        return (int)((int)Screen.height * percentage);
+        return (int)(Screen.height * percentage);
     }
 
     public static Vector3 ParseVector3(string rString)
@@ -62,8 +62,7 @@ public static class UnityHelper
         float x = float.Parse(temp[0], CultureInfo.InvariantCulture);
         float y = float.Parse(temp[1], CultureInfo.InvariantCulture);
         float z = float.Parse(temp[2], CultureInfo.InvariantCulture);
-        Vector3 rValue = new Vector3(x, y, z);
-        return rValue;
+        return new Vector3(x, y, z);
     }
 
     //This function returns a normalized value. This function

@@ -78,8 +78,7 @@ namespace EvdaVan.MobileSnapSHOT
                 // the speed is 5.
                 if (prevPreferredDistance != ConfigurationFilesLoader.CameraController_Instance.GetCameraDistance())
                 {
-                    float speed = Mathf.Clamp(ConfigurationFilesLoader.CameraController_Instance.GetCameraDistance() * OverviewZoomSpeedScaler, OverviewZoomSpeedMin, OverviewZoomSpeedMax);
-                    ZoomSpeed = speed;
+                    ZoomSpeed = Mathf.Clamp(ConfigurationFilesLoader.CameraController_Instance.GetCameraDistance() * OverviewZoomSpeedScaler, OverviewZoomSpeedMin, OverviewZoomSpeedMax);
 
                     prevPreferredDistance = ConfigurationFilesLoader.CameraController_Instance.GetCameraDistance();
                 }

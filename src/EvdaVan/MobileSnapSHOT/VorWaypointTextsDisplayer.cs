@@ -242,7 +242,6 @@ public class VorWaypointTextsDisplayer : MonoBehaviour
     /// </summary>
     private void ResizeBasedOnZoom()
     {
-        float height = currentCamera.orthographicSize * 2;
         float width = currentCamera.orthographicSize * 2 * currentCamera.aspect;
 
         // text distances depend on whether the nearest vor text is shown
@@ -317,7 +316,7 @@ public class VorWaypointTextsDisplayer : MonoBehaviour
         }
 
         // update texts color if needed
-        Color32 prefabTextColor = (Color32)textPrefab.GetComponent<Renderer>().material.color;
+        Color32 prefabTextColor = textPrefab.GetComponent<Renderer>().material.color;
         if (textColor.r != prefabTextColor.r || textColor.g != prefabTextColor.g || textColor.b != prefabTextColor.b || textColor.a != prefabTextColor.a)
         {
             textPrefab.GetComponent<Renderer>().material.color = textColor;
