@@ -58,10 +58,10 @@ public static class UnityHelper
     {
         // Expects a string like "(x,y,z)": the first and last characters are removed without
         // checking. Values are parsed with the invariant culture, whose decimal separator is '.'.
-        string[] temp = rString.Substring(1, rString.Length - 2).Split(',');
-        float x = float.Parse(temp[0], CultureInfo.InvariantCulture);
-        float y = float.Parse(temp[1], CultureInfo.InvariantCulture);
-        float z = float.Parse(temp[2], CultureInfo.InvariantCulture);
+        string[] components = rString.Substring(1, rString.Length - 2).Split(',');
+        float x = float.Parse(components[0], CultureInfo.InvariantCulture);
+        float y = float.Parse(components[1], CultureInfo.InvariantCulture);
+        float z = float.Parse(components[2], CultureInfo.InvariantCulture);
         return new Vector3(x, y, z);
     }
 
@@ -166,18 +166,18 @@ public static class UnityHelper
     {
         // Characters outside ASCII are encoded as '?' first, so they are lost before the
         // replacement.
-        byte[] ny = System.Text.Encoding.ASCII.GetBytes(text);
+        byte[] bytes = System.Text.Encoding.ASCII.GetBytes(text);
 
-        for (int i = 0; i < ny.Length; i++)
+        for (int i = 0; i < bytes.Length; i++)
         {
-            if (ny[i] == replaceValue)
+            if (bytes[i] == replaceValue)
             {
-                ny[i] = newValue;
+                bytes[i] = newValue;
             }
 
         }
 
-        return System.Text.Encoding.UTF8.GetString(ny);
+        return System.Text.Encoding.UTF8.GetString(bytes);
 
 
     }

@@ -109,17 +109,17 @@ namespace EvdaVan.MobileSnapSHOT
                 _vorDataHolder = vor.GetComponent<Vor>();
             }
             // assign each set of numbers in list to its data
-            string[] lines;
+            string[] fields;
             // RemoveEmptyEntries drops empty fields, so ",," shifts later fields left instead of
             // leaving a gap.
-            lines = inputString.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-            _vorDataHolder.id = int.Parse(lines[0]);
-            _vorDataHolder.position = EvdaVan.MobileSnapSHOT.Position.NormlizedToVector3(lines[1], lines[2]);
+            fields = inputString.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            _vorDataHolder.id = int.Parse(fields[0]);
+            _vorDataHolder.position = EvdaVan.MobileSnapSHOT.Position.NormlizedToVector3(fields[1], fields[2]);
             // The height from the normalized conversion is replaced with FlyPlanStrip.Height so
             // all VORs sit on the flight-plan plane.
             _vorDataHolder.position = new Vector3(_vorDataHolder.position.x, FlyPlanStrip.Height, _vorDataHolder.position.z);
             // This sets the GameObject name; the Name field stays unset.
-            _vorDataHolder.name = lines[3];
+            _vorDataHolder.name = fields[3];
             vorPositions.Add(_vorDataHolder);
             vor.transform.position = _vorDataHolder.position;
             // scale the vor

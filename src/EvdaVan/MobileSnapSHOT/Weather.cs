@@ -102,10 +102,10 @@ public static class Weather
 
 
 
-            XmlNodeList nodes2 = xmlDocx.SelectNodes("data/current_condition");
+            XmlNodeList conditionNodes = xmlDocx.SelectNodes("data/current_condition");
             
             // If several nodes appear, the last one wins.
-            foreach (XmlNode node in nodes2)
+            foreach (XmlNode node in conditionNodes)
             {
 
                 curCondition.TempC = node["temp_C"].InnerText;
@@ -158,8 +158,8 @@ public static class Weather
             }
 
             // Each forecast day is a weather node with its date and one hourly entry for the day.
-            XmlNodeList nodes2 = xmlDocx.SelectNodes("data/weather/hourly");
-            foreach (XmlNode node in nodes2)
+            XmlNodeList dayNodes = xmlDocx.SelectNodes("data/weather/hourly");
+            foreach (XmlNode node in dayNodes)
             {
                 Conditions curCondition = new Conditions();
                 curCondition.Date = node.ParentNode["date"].InnerText;
